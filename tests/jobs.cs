@@ -12,8 +12,13 @@ public class jobs
 {
 	public jobs () {
 		PlayerPrefs.DeleteAll ();
-		GameManager1.make_weapon_selection = GameManager1.isSoundMute = read_date.dev_release = false;
-		GameManager.level_no = main_menu_1.mission_no = 0;
+		relaunch ();
+	}
+
+	// A new launch: the statics start again, PlayerPrefs stay.
+	static void relaunch () {
+		GameManager1.make_weapon_selection = GameManager1.isMusicMute = GameManager1.isSoundMute = read_date.dev_release = false;
+		GameManager.level_no = main_menu_1.mission_no = language_changer.language_number = 0;
 	}
 
 	static void send (string obj, string method, object value = null) {
@@ -62,6 +67,7 @@ public class jobs
 		press ("language_selection_panel", 2);
 		Assert.False (shown ("languages_panel"));
 		Assert.Equal ("Hauptmenü", GameObject.Find ("title").GetComponent<Text> ().text);
+		relaunch ();
 		menu ();
 		Assert.True (shown ("main_menu_panel"));
 		Assert.Equal ("Hauptmenü", GameObject.Find ("title").GetComponent<Text> ().text);
@@ -118,6 +124,7 @@ public class jobs
 		Assert.Equal ("sound_btn_off", GameObject.Find ("sound_btn").GetComponent<Image> ().sprite.name);
 		Assert.DoesNotContain ("sound: click", output (() => press ("back_of_setting_pressed")));
 		Assert.False (shown ("setting_menu_panel"));
+		relaunch ();
 		menu ();
 		music = Camera.main.GetComponent<GameManager1> ().music;
 		Assert.True (GameManager1.isMusicMute && GameManager1.isSoundMute && music.mute);
