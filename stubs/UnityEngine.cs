@@ -276,7 +276,7 @@ namespace UnityEngine
 		public const int NeverSleep = -1;
 	}
 
-	public enum ScreenOrientation { Portrait, LandscapeLeft }
+	public enum ScreenOrientation { LandscapeLeft }
 
 	public static class Engine
 	{
