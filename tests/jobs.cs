@@ -150,22 +150,15 @@ public class jobs
 	}
 
 	[Fact]
-	public void the_rate_question_is_asked_once_then_exit_quits () {
+	public void the_rate_question_is_asked_once_and_yes_or_no_answers_it () {
 		menu ();
 		PlayerPrefs.SetInt ("yes_no_rate_us", -1);
 		Assert.DoesNotContain ("quit", output (() => press ("exit_rate")));
 		Assert.True (shown ("want_to_rate"));
-		Assert.Contains ("quit", output (() => press ("exit_rate")));
-	}
-
-	[Fact]
-	public void yes_or_no_answers_the_rate_question () {
-		menu ();
-		PlayerPrefs.SetInt ("yes_no_rate_us", -1);
-		press ("exit_rate");
 		press ("yes_or_no", 2);
 		Assert.True (shown ("want_to_rate"));
 		Assert.Equal (-1, PlayerPrefs.GetInt ("yes_no_rate_us"));
+		Assert.Contains ("quit", output (() => press ("exit_rate")));
 		press ("yes_or_no", 1);
 		Assert.False (shown ("want_to_rate"));
 		Assert.True (shown ("rate_us_panel"));
