@@ -5,7 +5,6 @@ public class enemy_soldier : MonoBehaviour
 	public int spawn_id = -1;
 	public float health = 100f;
 	public bool is_alerted;
-	bool is_dead;
 
 	public void my_spawn_id(int id){
 		spawn_id = id;
@@ -31,11 +30,7 @@ public class enemy_soldier : MonoBehaviour
 	}
 
 	void die(){
-		// Both effects of an explosion strike, so a soldier is counted once only.
-		if (!is_dead) {
-			is_dead = true;
-			GameManager.soldier_killed += 1;
-			Destroy (gameObject);
-		}
+		GameManager.soldier_killed += 1;
+		Destroy (gameObject);
 	}
 }

@@ -5,7 +5,7 @@ public class on_barrel_explode : MonoBehaviour
 {
 	public  bool is_building = false; 
 	public  GameObject[] destroy_prefab = new GameObject[2];
-    float max_explode_distance = 6f;
+    float max_explode_distance = 10f;
     float min_explode_distance = 6f;
 
     float health = 500;
@@ -24,8 +24,8 @@ public class on_barrel_explode : MonoBehaviour
             for (int i = 0; i < destroy_prefab.Length; i++)
             {
                 Instantiate(destroy_prefab[i], transform.position, transform.rotation);
-                StartCoroutine(check_and_strike());
             }
+            StartCoroutine(check_and_strike());
         }
         else if (!is_building)
         {
@@ -34,8 +34,8 @@ public class on_barrel_explode : MonoBehaviour
                 // Barrel effects are spawned tilted -90 degrees on X rather than using the
                 // barrel's own rotation.
                 Instantiate(destroy_prefab[i], transform.position, Quaternion.Euler(-90f, 0, 0));
-                StartCoroutine(check_and_strike());
             }
+            StartCoroutine(check_and_strike());
         }
 	}
 
@@ -48,16 +48,16 @@ public class on_barrel_explode : MonoBehaviour
 			for (int i = 0; i < destroy_prefab.Length; i++)
             {
 				Instantiate (destroy_prefab [i], transform.position, transform.rotation);
-				StartCoroutine (check_and_strike ());
 			}
+			StartCoroutine (check_and_strike ());
 		}
 		else if(!is_building)
         {
 			for (int i = 0; i < destroy_prefab.Length; i++)
             {
 				Instantiate(destroy_prefab[i], transform.position, Quaternion.Euler(-90f, 0, 0));
-				StartCoroutine (check_and_strike ());
 			}
+			StartCoroutine (check_and_strike ());
 		}
 	}
 
