@@ -32,7 +32,7 @@ public class game_starter : MonoBehaviour
 	/// </summary>
 	void Awake (){       
 		if (play_it_is) {
-			GameManager temp = Camera.main.GetComponent<GameManager> ();
+			Camera.main.GetComponent<GameManager> ();
 		} else {
 			level_no = GameManager.level_no;
             
@@ -52,27 +52,26 @@ public class game_starter : MonoBehaviour
 			GameManager.level_no = level_no;
             
             if (env_array [level_no] != null) {
-				GameObject temp = Instantiate (env_array [level_no], env_array_pos [level_no].position, env_array_pos [level_no].rotation)as GameObject;
-                array_start_pos pos_script = temp.GetComponent<array_start_pos>();
+				GameObject env = Instantiate (env_array [level_no], env_array_pos [level_no].position, env_array_pos [level_no].rotation);
+                array_start_pos pos_script = env.GetComponent<array_start_pos>();
                 
-                int temp_pos_no = 0;
                 // Enemies fill spawn points from a random start and wrap round. With 4 points and
                 // a start of 3 they take 3, 0, 1, 2, 3 and so on.
-                temp_pos_no = Random.Range(0, pos_script.array_enemy_pos.Length);
+                int spawn_pos_no = Random.Range(0, pos_script.array_enemy_pos.Length);
                 
 
                 foreach (int level_element in pos_script.level_elements) {
                     if(level_element >=0 && level_element < prefabs_enemy_objs.Length){
-                        var var = Instantiate(prefabs_enemy_objs[level_element], pos_script.array_enemy_pos[temp_pos_no].position, Quaternion.identity);
+                        var enemy = Instantiate(prefabs_enemy_objs[level_element], pos_script.array_enemy_pos[spawn_pos_no].position, Quaternion.identity);
                         if (level_element == 0)
                         {
                             // Only enemy type 0 is told which spawn point it took.
-                            var.SendMessage("my_spawn_id", temp_pos_no);
+                            enemy.SendMessage("my_spawn_id", spawn_pos_no);
                         }
-                        temp_pos_no += 1;
-                        if (temp_pos_no >= pos_script.array_enemy_pos.Length)
+                        spawn_pos_no += 1;
+                        if (spawn_pos_no >= pos_script.array_enemy_pos.Length)
                         {
-                            temp_pos_no = 0;
+                            spawn_pos_no = 0;
                         }
                     }else{
                         // Invalid entries are skipped without using up a spawn point.
