@@ -63,22 +63,22 @@ public class on_barrel_explode : MonoBehaviour
 
 	IEnumerator  check_and_strike (){
 		yield return null;	
-		GameObject[] objs = GameObject.FindGameObjectsWithTag ("enemy_soldier");
-		foreach (var subs in objs) {
-			if(subs!=null){ 
-                var dist = Vector3.Distance (subs.transform.position, transform.position);
-				if (dist < min_explode_distance && subs != null) {
+		GameObject[] enemies = GameObject.FindGameObjectsWithTag ("enemy_soldier");
+		foreach (var enemy in enemies) {
+			if(enemy!=null){ 
+                var dist = Vector3.Distance (enemy.transform.position, transform.position);
+				if (dist < min_explode_distance && enemy != null) {
 					if (is_building) {
-						subs.SendMessage ("die_with_building");
+						enemy.SendMessage ("die_with_building");
 					} else {
-						subs.SendMessage ("die_with_barrel_explosion");
+						enemy.SendMessage ("die_with_barrel_explosion");
 					}
-				} else if (dist < max_explode_distance && subs != null) {
-					subs.SendMessage ("damage_is", 50f);
+				} else if (dist < max_explode_distance && enemy != null) {
+					enemy.SendMessage ("damage_is", 50f);
 				}
 				// Every enemy with the tag is alerted, wherever it is, not only those close enough
 				// to be hit.
-				subs.SendMessage ("start_shooting");
+				enemy.SendMessage ("start_shooting");
 			}
 		}
 
