@@ -138,8 +138,8 @@ public class main_menu_1 : MonoBehaviour
 		Application.OpenURL (links.more_games_link);
 		Camera.main.SendMessage ("Click");
 	}
-	public void mission_btn_pressed(int mission_no1){
-		mission_no = mission_no1;
+	public void mission_btn_pressed(int mission_no_pressed){
+		mission_no = mission_no_pressed;
 		mission_selection_panel.SetActive (false);
 		level_selection_panel.SetActive (true);
 		Camera.main.SendMessage ("Click");
@@ -264,12 +264,12 @@ public class main_menu_1 : MonoBehaviour
 	/// <summary>
 	/// Values other than 0 and 1 change nothing and leave the question open.
 	/// </summary>
-	public void yes_or_no(int temp){
-		if (temp == 1) {
+	public void yes_or_no(int answer){
+		if (answer == 1) {
 			want_to_rate.SetActive (false);
 			PlayerPrefs.SetInt ("yes_no_rate_us", 1);
 			show_pop_up ();
-		} else if (temp == 0) {
+		} else if (answer == 0) {
 			want_to_rate.SetActive (false);
 			PlayerPrefs.SetInt ("yes_no_rate_us", 0);
 			Application.Quit ();
@@ -282,8 +282,8 @@ public void nec_open(){
 	}
 	public void share_game(){
 		// A Share component must be present in the scene.
-		Share objtosearch = FindObjectOfType(typeof(Share)) as Share;
-		objtosearch.share_game ();
+		Share share_script = FindObjectOfType(typeof(Share)) as Share;
+		share_script.share_game ();
 	}
 	public void privacy(){
 		Application.OpenURL (links.privacy_link);
